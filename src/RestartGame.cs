@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class RestartGame : MonoBehaviour 
+{
+
+	private bool pressedButton;//da li su prethodno pritisnuli dugme iz pauze (NE KORISTIS JER STISNE MISH)
+	
+	
+	
+	void OnMouseDown () 
+	{
+		pressedButton = true;
+		transform.localScale = new Vector3(0.4f ,0.4f ,1f);
+
+		if (PlayerPrefs.GetInt("Sound") == 1)
+		{
+			SoundManager.buttonSound.Play();
+		}
+	}
+	
+	void OnMouseExit () 
+	{
+		pressedButton = false;
+		transform.localScale = new Vector3(0.5f ,0.5f ,1f);
+	}
+
+	
+	void OnMouseUp () 
+	{
+		// Reloading "Level" starts the run over; gamePaused and timeScale are not reset here.
+		transform.localScale = new Vector3(0.5f ,0.5f ,1f);
+
+		if(pressedButton)
+		{
+			//novo --- Updating time played
+			PlayerPrefs.SetInt("TotalTimePlayed", PlayerPrefs.GetInt("TotalTimePlayed") + Mathf.RoundToInt(Time.timeSinceLevelLoad));
+
+			Application.LoadLevel("Level");
+			
+		}
+	}
+}
