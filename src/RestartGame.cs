@@ -27,11 +27,17 @@ public class RestartGame : MonoBehaviour
 	
 	void OnMouseUp () 
 	{
-		// Reloading "Level" starts the run over; gamePaused and timeScale are not reset here.
+		// Reloading "Level" starts the run over, unpaused as HomeButton leaves it.
 		transform.localScale = new Vector3(0.5f ,0.5f ,1f);
 
 		if(pressedButton)
 		{
+			if(GlobalVariables.gamePaused)
+			{
+				GlobalVariables.gamePaused = false;
+				Time.timeScale = 1f;
+			}
+
 			//novo --- Updating time played
 			PlayerPrefs.SetInt("TotalTimePlayed", PlayerPrefs.GetInt("TotalTimePlayed") + Mathf.RoundToInt(Time.timeSinceLevelLoad));
 

@@ -20,13 +20,13 @@ public class StatsPanelClose : MonoBehaviour
 		totalGamesPlayed.GetComponent<TextMesh>().text = PlayerPrefs.GetInt ("TotalGamesPlayed").ToString ();
 
 		System.TimeSpan t = System.TimeSpan.FromSeconds (PlayerPrefs.GetInt ("TotalTimePlayed"));
-		// Days are dropped: 90000 seconds (1 day 1 hour) shows as 01:00:00.
-		string totalTimePlayedTime = string.Format("{0:D2}:{1:D2}:{2:D2}", t.Hours, t.Minutes, t.Seconds);
+		// All the hours are shown: 90000 seconds (1 day 1 hour) shows as 25:00:00.
+		string totalTimePlayedTime = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)t.TotalHours, t.Minutes, t.Seconds);
 		totalTimePlayed.GetComponent<TextMesh>().text = totalTimePlayedTime;
 
 
 		System.TimeSpan t2 = System.TimeSpan.FromSeconds (PlayerPrefs.GetInt ("LongestRunTime"));
-		string longestRunTimeTime = string.Format("{0:D2}:{1:D2}:{2:D2}", t2.Hours, t2.Minutes, t2.Seconds);
+		string longestRunTimeTime = string.Format("{0:D2}:{1:D2}:{2:D2}", (int)t2.TotalHours, t2.Minutes, t2.Seconds);
 		longestRunTime.GetComponent<TextMesh>().text = longestRunTimeTime;
 
 		totalJumps.GetComponent<TextMesh>().text = PlayerPrefs.GetInt ("TotalJumps").ToString ();

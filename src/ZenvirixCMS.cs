@@ -325,8 +325,7 @@ public class ZenvirixCMS : MonoBehaviour
     [Obsolete]
     private void ReturnedValueFromServer(string msg)
     {
-        // Expects "value#option#field"; combinations not listed leave statusText unchanged and
-        // nothing is logged.
+        // Expects "value#option#field"; combinations not listed leave statusText unchanged.
         string[] list = msg.Split('#');
 
         string value = list[0];
@@ -355,6 +354,8 @@ public class ZenvirixCMS : MonoBehaviour
                 }
                 break;
         }
+
+        Logger(statusText);
     }
     #endregion
 
@@ -526,9 +527,7 @@ public class ZenvirixCMS : MonoBehaviour
     public void GetValueFromServerWithValues(int option_ID,int field_ID)
     {
         #region Old
-        // Builds the text from the stored optionID and fieldID, not the parameters, which throws
-        // NullReferenceException if SetOptionID or SetFieldID was never called.
-        statusText = "Kliknut je GetValueFromServer sa optionID-jem: " + optionID.ToString() + " , i fieldID-jem: " + fieldID.ToString();
+        statusText = "Kliknut je GetValueFromServer sa optionID-jem: " + option_ID.ToString() + " , i fieldID-jem: " + field_ID.ToString();
 
         try
         {
