@@ -120,7 +120,7 @@ public class WBGameCenter : MonoBehaviour {
 
 
 	//This Variable must be changed for each new service connection
-	private static string serverBaseUrl = "http://192.168.0.188/GameCenter";
+	private static string serverBaseUrl = System.Environment.GetEnvironmentVariable("WBGC_SERVER_URL") ?? "http://192.168.0.188/GameCenter";
 
 
 	private static bool _registeredOnServer = false;
