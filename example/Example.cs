@@ -113,7 +113,10 @@ public static class Example
 		if (go.GetComponent<Image>())
 			line += " fill=" + go.GetComponent<Image>().fillAmount.ToString("0.##", CultureInfo.InvariantCulture);
 		if (go.GetComponent<GUITexture>())
-			line += " alpha=" + go.GetComponent<GUITexture>().color.a.ToString("0.##", CultureInfo.InvariantCulture);
+		{
+			Color c = go.GetComponent<GUITexture>().color;
+			line += string.Format(CultureInfo.InvariantCulture, " color=({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", c.r, c.g, c.b, c.a);
+		}
 		Console.WriteLine(line);
 	}
 
