@@ -106,15 +106,19 @@ public static class Example
 	{
 		Vector3 p = go.transform.position;
 		string line = string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.##}, {2:0.##}, {3:0.##})", go.name, p.x, p.y, p.z);
-		if (go.GetComponent<TextMesh>())
-			line += " text=" + go.GetComponent<TextMesh>().text;
-		if (go.GetComponent<SpriteRenderer>() && go.GetComponent<SpriteRenderer>().sprite)
-			line += " sprite=" + go.GetComponent<SpriteRenderer>().sprite.name;
-		if (go.GetComponent<Image>())
-			line += " fill=" + go.GetComponent<Image>().fillAmount.ToString("0.##", CultureInfo.InvariantCulture);
-		if (go.GetComponent<GUITexture>())
+		TextMesh text = go.GetComponent<TextMesh>();
+		SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
+		Image image = go.GetComponent<Image>();
+		GUITexture texture = go.GetComponent<GUITexture>();
+		if (text)
+			line += " text=" + text.text;
+		if (sprite && sprite.sprite)
+			line += " sprite=" + sprite.sprite.name;
+		if (image)
+			line += " fill=" + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture);
+		if (texture)
 		{
-			Color c = go.GetComponent<GUITexture>().color;
+			Color c = texture.color;
 			line += string.Format(CultureInfo.InvariantCulture, " color=({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", c.r, c.g, c.b, c.a);
 		}
 		Console.WriteLine(line);
@@ -153,8 +157,9 @@ public static class Example
 
 	static void Fader()
 	{
-		Make("Fader").AddComponent<GUITexture>().color = Color.black;
-		GameObject.Find("Fader").AddComponent<SceneFadeInOut>();
+		GameObject fader = Make("Fader");
+		fader.AddComponent<GUITexture>().color = Color.black;
+		fader.AddComponent<SceneFadeInOut>();
 	}
 
 	static void Splash()
@@ -208,15 +213,17 @@ public static class Example
 
 	static void Clouds()
 	{
-		Make("CloudsPlane", null, 0, 3).AddComponent<Renderer>();
-		GameObject.Find("CloudsPlane").AddComponent<CloudsPlaneOffset>().speed = 0.001f;
+		GameObject plane = Make("CloudsPlane", null, 0, 3);
+		plane.AddComponent<Renderer>();
+		plane.AddComponent<CloudsPlaneOffset>().speed = 0.001f;
 		Make("Cloud", null, 10, 0).AddComponent<CloudsMover>().speed = 0.02f;
 	}
 
 	static void Level()
 	{
-		Make("Main Camera", "MainCamera", null, 4, 1).AddComponent<Camera>();
-		GameObject.Find("Main Camera").AddComponent<CameraTracksPlayer>();
+		GameObject camera = Make("Main Camera", "MainCamera", null, 4, 1);
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraTracksPlayer>();
 		Make("InterfaceCamera", null, 0, 50).AddComponent<Camera>();
 
 		GameObject kitty = Make("Kitty", "Player");
@@ -230,14 +237,16 @@ public static class Example
 		movement.jumpForce = 10;
 		kitty.AddComponent<PointCollector>();
 		Make("Cat", kitty).AddComponent<Animator>();
-		Make("Shadow", kitty, 0, -0.6f).AddComponent<SpriteRenderer>();
-		GameObject.Find("Shadow").AddComponent<ShadowScript>();
+		GameObject shadow = Make("Shadow", kitty, 0, -0.6f);
+		shadow.AddComponent<SpriteRenderer>();
+		shadow.AddComponent<ShadowScript>();
 		GameObject legs = Make("Legs", "Leg", kitty, 0, -0.4f);
 		legs.AddComponent<CircleCollider2D>();
 		legs.AddComponent<AudioSource>();
 		legs.AddComponent<LegSound>();
-		Make("Feet", kitty, 0, -0.5f).AddComponent<CircleCollider2D>();
-		GameObject.Find("Feet").AddComponent<LandingScript>();
+		GameObject feet = Make("Feet", kitty, 0, -0.5f);
+		feet.AddComponent<CircleCollider2D>();
+		feet.AddComponent<LandingScript>();
 
 		GameObject start = Make("StartPlatform", "Ground", null, 0, -1.1f);
 		start.layer = 8;
@@ -308,8 +317,9 @@ public static class Example
 		gameOverRestart.AddComponent<CircleCollider2D>();
 		gameOverRestart.AddComponent<RestartGame>();
 
-		Make("Puff").AddComponent<ParticleSystem>();
-		GameObject.Find("Puff").AddComponent<PuffFollowPlayer>();
+		GameObject puff = Make("Puff");
+		puff.AddComponent<ParticleSystem>();
+		puff.AddComponent<PuffFollowPlayer>();
 		Make("JumpParticle").AddComponent<ParticleSystem>();
 		Fader();
 	}

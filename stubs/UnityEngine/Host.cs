@@ -26,7 +26,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> toAwake;
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
-		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<Tuple<Type, string, Type>, MethodInfo> methods = new Dictionary<Tuple<Type, string, Type>, MethodInfo>();
 
 		public static void Reset()
 		{
@@ -229,7 +229,7 @@ namespace UnityEngine
 
 		static MethodInfo Method(Type type, string name, object arg)
 		{
-			string key = type.FullName + "." + name + "/" + (arg == null ? "" : arg.GetType().FullName);
+			Tuple<Type, string, Type> key = Tuple.Create(type, name, arg == null ? null : arg.GetType());
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found))
 				return found;
