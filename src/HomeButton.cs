@@ -44,15 +44,4 @@ public class HomeButton : MonoBehaviour
 			
 		}
 	}
-
-	void Update()
-	{
-		//ako izadje breakima necemim
-		if(Input.GetKeyDown (KeyCode.Escape))
-		{
-			// Escape adds the time again here, but without loading a scene, so later pressing Home
-			// adds it a second time.
-			PlayerPrefs.SetInt("TotalTimePlayed", PlayerPrefs.GetInt("TotalTimePlayed") + Mathf.RoundToInt(Time.timeSinceLevelLoad));
-		}
-	}
 }

@@ -163,8 +163,6 @@ public class ZenvirixCMS : MonoBehaviour
     //Metoda koja vraca da li je banner spreman za prikazivanje
     private void BannerAlert(string message)
     {
-        // "Unavailable" does not clear bannerReady, so once set true it stays true for the
-        // session.
         switch (message)
         {
             case "Ready":
@@ -173,6 +171,7 @@ public class ZenvirixCMS : MonoBehaviour
                 break;
             case "Unavailable":
                 statusText = "Banner unavailable!";
+                bannerReady = false;
                 break;
         }
 

@@ -42,6 +42,8 @@ public class CmsTests : GameTest
 		Assert.False(ZenvirixCMS.cmsReady);
 		string printed = Play("send ZenvirixCMS ValueFromServer opt#dailyReward#5", "send ZenvirixCMS BannerAlert Ready", "send ZenvirixCMS RewardFinished 10", "send ZenvirixCMS isActionLoadedResult NotReady#goInterstitial", "send ZenvirixCMS CurrentTime 05.03.2024 14:07:09", "send ZenvirixCMS InterstitialStatus Ready#4", "send ZenvirixCMS VideoADAlert Ended");
 		Assert.True(ZenvirixCMS.bannerReady);
+		Assert.Contains("Banner unavailable!", Play("send ZenvirixCMS BannerAlert Unavailable"));
+		Assert.False(ZenvirixCMS.bannerReady);
 		foreach (string line in new[] { "Procitana vrednost za option:opt i field:dailyReward sa servera je: 5", "Banner ready!", "Reward finnished Nagrade : 10", "Action sa imenom: goInterstitial nije dostupan", "Trenutno vreme na serveru je: ", "Interstitial sa ID-jem: 4 je dostupan", "VIDEO AD ENDED" })
 			Assert.Contains(line, printed);
 	}

@@ -185,7 +185,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void HomeCountsTheLevelTimeAndLoadsTheMenu()
 	{
-		ToLevel("tap", "wait 3", "click PauseButton", "click HomeButton");
+		ToLevel("tap", "wait 3", "key Escape", "key Escape", "click HomeButton");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(GlobalVariables.gamePaused);
