@@ -25,6 +25,7 @@ public class SoundManager : MonoBehaviour
 		else if(soundManager != this)
 		{
 			Destroy(gameObject);
+			return;
 		}
 		
 		jump1 = GameObject.Find("JumpSound1").GetComponent<AudioSource>();

@@ -37,12 +37,18 @@ public class ZenvirixCMS : MonoBehaviour
 
     void Awake()
     {
+        // A copy in a scene that is loaded again is destroyed, so messages and Instance reach one.
+        if (instance != null && instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        instance = this;
+
         // The object is renamed to "ZenvirixCMS" so native messages addressed by that object name
         // reach it whatever the scene called it.
         gameObject.name = this.GetType().Name;
 		
-        // With DontDestroyOnLoad, a copy placed in a scene that is loaded again becomes a second
-        // instance, and the Instance getter returns whichever it finds first.
         if (transferObjectsBetweenScenes)
             DontDestroyOnLoad(gameObject);                         
     }       

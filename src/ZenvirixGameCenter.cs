@@ -49,7 +49,11 @@ public class ScoreContainer {
 		var serializer = new XmlSerializer (typeof(ScoreContainer));
 		var reader = new XmlTextReader (new StringReader (text));
 		reader.XmlResolver = null;
-		return serializer.Deserialize (reader) as ScoreContainer;
+		try {
+			return serializer.Deserialize (reader) as ScoreContainer;
+		} catch (System.InvalidOperationException) {
+			return new ScoreContainer ();
+		}
 	}
 
 }
@@ -75,7 +79,11 @@ public class RegisterInfo {
 		Debug.Log(text);
 		var reader = new XmlTextReader (new StringReader (text));
 		reader.XmlResolver = null;
-		return serializer.Deserialize (reader) as RegisterInfo;
+		try {
+			return serializer.Deserialize (reader) as RegisterInfo;
+		} catch (System.InvalidOperationException) {
+			return new RegisterInfo ();
+		}
 	}
 }
 
@@ -89,7 +97,11 @@ public class RecievedMessage {
 		var serializer = new XmlSerializer (typeof(RecievedMessage));
 		var reader = new XmlTextReader (new StringReader (text));
 		reader.XmlResolver = null;
-		return serializer.Deserialize (reader) as RecievedMessage;
+		try {
+			return serializer.Deserialize (reader) as RecievedMessage;
+		} catch (System.InvalidOperationException) {
+			return new RecievedMessage ();
+		}
 	}
 }
 
@@ -209,8 +221,8 @@ public class WBGameCenter : MonoBehaviour {
 
 	public static IEnumerator RegisterPlayerWithId(string playerID, string faceID, string username)
 	{
-		_link = serverBaseUrl + "/register2.php?identityID=" + bundleIdentifier + "&userName=" + username + "&faceID=" + faceID + "&playerID=" + playerID;
-		WBGameCenter.wwwObject = new WWW(_link);
+		_link = serverBaseUrl + "/register2.php?identityID=" + bundleIdentifier + "&userName=" + WWW.EscapeURL(username) + "&faceID=" + faceID + "&playerID=" + playerID;
+		WWW wwwObject = new WWW(_link);
 		yield return wwwObject;
 
 		RegisterInfo registerInfo = RegisterInfo.LoadFromText(wwwObject.text);
@@ -240,8 +252,8 @@ public class WBGameCenter : MonoBehaviour {
 	public static IEnumerator WaitToGetScores(string timePeriod, int discipline) {
 		_link = WBGameCenter.serverBaseUrl + "/getScore2.php?identityID=" + WBGameCenter.bundleIdentifier + "&disciplineID=" + discipline + "&playerID=" + WBGameCenter._userId + "&period=" + timePeriod;
 		
-		WBGameCenter.wwwObject = new WWW(WBGameCenter._link);
-		yield return WBGameCenter.wwwObject;
+		WWW wwwObject = new WWW(WBGameCenter._link);
+		yield return wwwObject;
 		
 		ScoreContainer scoreCollection = ScoreContainer.LoadFromText (wwwObject.text);
 		
@@ -304,7 +316,7 @@ public class WBGameCenter : MonoBehaviour {
 			}
 			_link = serverBaseUrl + "/submit2.php?identityID=" + bundleIdentifier + "&disciplineID=" + disciplineId + "&playerID=" + _userId + "&score=" + score + "&save=" + setAsHighestConversion;
 			Debug.Log (_link);
-			wwwObject = new WWW (_link);
+			WWW wwwObject = new WWW (_link);
 			yield return wwwObject;
 			Debug.Log (wwwObject.text);
 			RecievedMessage rm = RecievedMessage.LoadFromText (wwwObject.text);

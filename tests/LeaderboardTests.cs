@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
@@ -48,15 +49,16 @@ public class LeaderboardTests : GameTest
 		Assert.Equal("Guest" + guest, PlayerPrefs.GetString("WBGCUserName"));
 		Assert.Equal("Guest" + guest, WBGameCenter.GetUsername());
 		Post(5, 2);
-		Register("fb24", "Ann");
+		Register("fb24", "Ann & Bo");
 		Play("wait");
-		Assert.Equal("Ann", WBGameCenter.GetUsername());
+		Assert.Equal("Ann & Bo", WBGameCenter.GetUsername());
 		Assert.Equal(new[] { "1", "fb24" }, new[] { PlayerPrefs.GetInt("WBGCLoggedIn").ToString(), PlayerPrefs.GetString("WBGCFbId") });
 		Post(9, 2);
 		Play("wait");
 		List<Score> scores = WBGameCenter.GetScoreForTimePeriod("alltime", 2);
+		Post(1, 2);
 		Play("wait");
-		Assert.Equal("Ann 9 1;Ann 9 1;Guest" + guest + " 5 2", string.Join(";", scores.Select(s => s.name + " " + s.score + " " + s.rank)));
+		Assert.Equal("Ann & Bo 9 1;Ann & Bo 9 1;Guest" + guest + " 5 2", string.Join(";", scores.Select(s => s.name + " " + s.score + " " + s.rank)));
 		WBGameCenter.LogOut();
 		Assert.Equal("none none none 0", string.Join(" ", PlayerPrefs.GetString("WBGCUserId"), PlayerPrefs.GetString("WBGCFbId"), WBGameCenter.GetUsername(), PlayerPrefs.GetInt("WBGCLoggedIn")));
 		Assert.Null(WBGameCenter.GetScoreForTimePeriod("alltime", 2));
@@ -71,6 +73,16 @@ public class LeaderboardTests : GameTest
 		Post(1, 1);
 		string printed = Play("wait 1");
 		Assert.Equal(5, printed.Split('\n').Count(l => l.Trim() == "<message status=\"NO\" />"));
+		Assert.Contains("Failed to post score, attempt: 4", printed);
+		// A success sets the shared retry count back; then the server is out of reach.
+		Register(null, null);
+		Play("wait");
+		FieldInfo url = typeof(WBGameCenter).GetField("serverBaseUrl", BindingFlags.NonPublic | BindingFlags.Static);
+		string server = (string)url.GetValue(null);
+		url.SetValue(null, "http://127.0.0.1:1/GameCenter");
+		Post(1, 1);
+		printed = Play("wait 1");
+		url.SetValue(null, server);
 		Assert.Contains("Failed to post score, attempt: 4", printed);
 	}
 

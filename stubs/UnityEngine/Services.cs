@@ -235,6 +235,11 @@ namespace UnityEngine
 				error = e.GetBaseException().Message;
 			}
 		}
+
+		public static string EscapeURL(string s)
+		{
+			return Uri.EscapeDataString(s);
+		}
 	}
 
 	/// <summary>
