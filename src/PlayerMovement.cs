@@ -87,7 +87,7 @@ public class PlayerMovement : MonoBehaviour
 		else if(jumpCounter < jumpCount && Input.GetMouseButtonDown (0) && GlobalVariables.gameStarted && dead == false && GlobalVariables.gamePaused == false) //input to jump
 		{
 			//vertical force to jump
-			rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, rigidbody2D.velocity.y + (-rigidbody2D.velocity.y) + jumpForce);
+			rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, jumpForce);
 		
 			//set the double jump
 			jumpCounter ++;

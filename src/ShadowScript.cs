@@ -14,7 +14,7 @@ public class ShadowScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		hit = Physics2D.Linecast(transform.parent.position + new Vector3(0, 0, 0), transform.parent.position + new Vector3(0, -30, 0), 1 << LayerMask.NameToLayer("Ground"));
+		hit = Physics2D.Linecast(transform.parent.position, transform.parent.position + new Vector3(0, -30, 0), 1 << LayerMask.NameToLayer("Ground"));
 		if(hit)
 		{
 			transform.position = new Vector3(transform.position.x, hit.point.y, transform.position.z);
