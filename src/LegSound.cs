@@ -4,9 +4,9 @@ public class LegSound : MonoBehaviour
 {
 	void OnTriggerEnter2D(Collider2D coll)
 	{
-		// Plays only for layer 8 colliders that are not legs, after the game has started, with
+		// Plays only for Ground-layer colliders that are not legs, after the game has started, with
 		// sound on.
-		if (coll.tag != "Leg" && coll.gameObject.layer == 8 && GlobalVariables.gameStarted == true) 
+		if (coll.tag != "Leg" && coll.gameObject.layer == LayerMask.NameToLayer("Ground") && GlobalVariables.gameStarted == true) 
 		{
 			if(PlayerPrefs.GetInt("Sound") == 1)
 			{
