@@ -36,8 +36,8 @@ public class DestroyerCollider : MonoBehaviour
 		// recycled tile. The 20.14 step must match OnTriggerExit2D.
 		for (int i = 0; i < 3; i++) 
 		{
-			GameObject bullet = Instantiate (grass, new Vector2 (grassStartPositionX, -4.64f), grass.transform.rotation) as GameObject;
-			bullet.transform.parent = background.transform;
+			GameObject grassTile = Instantiate (grass, new Vector2 (grassStartPositionX, -4.64f), grass.transform.rotation) as GameObject;
+			grassTile.transform.parent = background.transform;
 			grassStartPositionX += 20.14f;
 		}
 
@@ -86,184 +86,184 @@ public class DestroyerCollider : MonoBehaviour
 	{
 		if (obstacleNumber == 0) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.3f, 4.0f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.3f, 4.0f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
 			// OnTriggerEnter2D relies on the name Platforms to find the obstacle root, so spawned
 			// obstacles must stay under it.
-			bullet.transform.parent = platforms.transform;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 1) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(1.64f, 4.65f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(1.64f, 4.65f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 2) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(1.64f, 6.5f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(1.64f, 6.5f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 3) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(-0.26f, 2.67f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(-0.26f, 2.67f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 4) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(1.29f, 6.67f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(1.29f, 6.67f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 5) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(-2.25f, 8.0f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(-2.25f, 8.0f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 6) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.92f, 6.5f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.92f, 6.5f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 7) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.87f, 6.77f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.87f, 6.77f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 8) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.16f, 7.19f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.16f, 7.19f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 9) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.92f, 7.46f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.92f, 7.46f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 10) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.18f, 8.31f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.18f, 8.31f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 11) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.2f, 7.6f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.2f, 7.6f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 12) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.83f, 6.4f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.83f, 6.4f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 13) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.72f, 7.0f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.72f, 7.0f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 14) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.6f, 6.86f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.6f, 6.86f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 15) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.95f, 7.9f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.95f, 7.9f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 16) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.8f, 7.2f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.8f, 7.2f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 17) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.16f, 9.6f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.16f, 9.6f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 18) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.46f, 9.7f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.46f, 9.7f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 19) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.0f, 8.6f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.0f, 8.6f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 20) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(0.7f, 3.96f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(0.7f, 3.96f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 21) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(0.22f, 5.1f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(0.22f, 5.1f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 22) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.2f, 5.77f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.2f, 5.77f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 23) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.2f, 6.52f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.2f, 6.52f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 24) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(0.2f, 6.0f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(0.2f, 6.0f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 25) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(-0.0f, 4.4f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(-0.0f, 4.4f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 26) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.2f, 8.52f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.2f, 8.52f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 27) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(-4.54f, 1.84f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(-4.54f, 1.84f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 28) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.4f, 8.2f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(3.4f, 8.2f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 
 		if (obstacleNumber == 29) 
 		{
-			GameObject bullet = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.85f, 7.27f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
-			bullet.transform.parent = platforms.transform;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(2.85f, 7.27f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			obstacle.transform.parent = platforms.transform;
 		} 
 	}
 
