@@ -50,7 +50,7 @@ public class StatisticsButton : MonoBehaviour
 			statsPanel.animation.Play ();
 			GetComponent<SpriteRenderer> ().sprite = buttonIdle;
 
-			GameObject[] go = GameObject.FindGameObjectsWithTag("Button");
+			GameObject[] buttons = GameObject.FindGameObjectsWithTag("Button");
 			statsPanel.GetComponent<StatsPanelClose>().popupActive = true;
 
 			if (PlayerPrefs.GetInt ("Sound") == 1) 
@@ -60,9 +60,9 @@ public class StatisticsButton : MonoBehaviour
 
 			// Button colliders stay off while the panel is open; StatsPanelClose turns them back
 			// on.
-			foreach (GameObject go2 in go)
+			foreach (GameObject button in buttons)
 			{
-				go2.GetComponent<CircleCollider2D>().enabled  = false;
+				button.GetComponent<CircleCollider2D>().enabled  = false;
 			}
 		}
 		pressed = false;

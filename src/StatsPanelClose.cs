@@ -50,13 +50,13 @@ public class StatsPanelClose : MonoBehaviour
 				{
 					SoundManager.popupSound.Play();		
 				}
-				GameObject[] go = GameObject.FindGameObjectsWithTag("Button");
+				GameObject[] buttons = GameObject.FindGameObjectsWithTag("Button");
 				popupActive = false;
 			
-				foreach (GameObject go2 in go)
+				foreach (GameObject button in buttons)
 				{
 					// Undoes what StatisticsButton disabled.
-					go2.GetComponent<CircleCollider2D>().enabled  = true;
+					button.GetComponent<CircleCollider2D>().enabled  = true;
 				}
 			}
 		}

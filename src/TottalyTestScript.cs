@@ -4,27 +4,27 @@ using System.Collections.Generic;
 
 public class TottalyTestScript : MonoBehaviour {
 
-	List<Score> l;
+	List<Score> scores;
 
 	IEnumerator GetScore()
 	{
-		l = WBGameCenter.GetScoreForTimePeriod ("alltime", 1);
+		scores = WBGameCenter.GetScoreForTimePeriod ("alltime", 1);
 
 		while (!WBGameCenter.scoreCheck) {
 			yield return null;
 		}
 
-		Debug.Log (l [0].name);
-		Debug.Log (l [0].playerId);
-		Debug.Log (l [0].facebookId);
-		Debug.Log (l [0].rank);
-		Debug.Log (l [0].score);
+		Debug.Log (scores [0].name);
+		Debug.Log (scores [0].playerId);
+		Debug.Log (scores [0].facebookId);
+		Debug.Log (scores [0].rank);
+		Debug.Log (scores [0].score);
 
-		Debug.Log (l [1].name);
-		Debug.Log (l [1].playerId);
-		Debug.Log (l [1].facebookId);
-		Debug.Log (l [1].rank);
-		Debug.Log (l [1].score);
+		Debug.Log (scores [1].name);
+		Debug.Log (scores [1].playerId);
+		Debug.Log (scores [1].facebookId);
+		Debug.Log (scores [1].rank);
+		Debug.Log (scores [1].score);
 	}
 
 	void OnMouseDown () {
