@@ -238,7 +238,7 @@ public class DestroyerCollider : MonoBehaviour
 
 		if (obstacleNumber == 25) 
 		{
-			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(-0.0f, 4.4f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
+			GameObject obstacle = Instantiate (obstacles [obstacleNumber], new Vector2 (platformsStartPositionX, Random.Range(0.0f, 4.4f)), obstacles [obstacleNumber].transform.rotation) as GameObject;
 			obstacle.transform.parent = platforms.transform;
 		} 
 
